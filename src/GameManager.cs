@@ -165,8 +165,8 @@ public class GameManager : MonoBehaviour {
         prefsManager.saveCoin();
 
         int _tempTotalDistant = PlayerPrefs.GetInt("TotalDistant");
-        // TotalDistant accumulates the run's score.
-        PlayerPrefs.SetInt("TotalDistant", _tempTotalDistant + _tempScore);       
+        // TotalDistant accumulates the run's distance.
+        PlayerPrefs.SetInt("TotalDistant", _tempTotalDistant + _tempDistant);       
 
         int _tempFishes = collector.getFishes();
         int _tempTunas = collector.getTunas();
@@ -235,6 +235,7 @@ public class GameManager : MonoBehaviour {
         generation.teleportOffsetMax = _level[_stage].teleportOffsetMax;
         generation.Items = _level[_stage].Items;
         generation.Enemies = _level[_stage].Enemies;
+        generation.enemyGenRate = _level[_stage].enemyGenRate;
         generation.Hazzards = _level[_stage].Hazards;
         generation.lanesMax = _level[_stage].lanesMax;
         generation.lanesGenRate = _level[_stage].lanesGenRate;

@@ -84,3 +84,9 @@ public class PanelManager : MonoBehaviour
         panel.SetActive(true);
     }
 }
+
+[System.Serializable]
+public class Panel
+{
+    public GameObject panel;
+}

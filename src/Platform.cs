@@ -119,9 +119,8 @@ public class Platform : MonoBehaviour
 		{
 			if (generation.Choose(generation.thinIceRate, false) == true)
 			{
-				// Replaces the lane type with index 0 or 1 chosen from arr's length, not arr's
-				// values.
-				lanes = UnityEngine.Random.Range(0, arr.Length);
+				// Replaces the lane type with one of arr's values.
+				lanes = arr[UnityEngine.Random.Range(0, arr.Length)];
 			}
 		}
 
