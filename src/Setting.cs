@@ -21,7 +21,8 @@ public class Setting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Refreshes the name and best-score labels from PrefsManager.
+	/// Refreshes the name and best-score labels from the saved prefs, so after a reset they show
+	/// the cleared values.
 	/// </summary>
 	public void updateStats (){
 
@@ -31,9 +32,9 @@ public class Setting : MonoBehaviour {
 			// HIGH
 		}
 
-		nameText.GetComponent<Text> ().text = "Name: " + prefsmanager.getName();
-		bestScoreText.GetComponent<Text> ().text = "Best Score: " + prefsmanager.getBestScore().ToString();
-		bestDistanceText.GetComponent<Text> ().text = "Best Distant: " + prefsmanager.getBestScoreDistant().ToString();
+		nameText.GetComponent<Text> ().text = "Name: " + PlayerPrefs.GetString("PlayerName");
+		bestScoreText.GetComponent<Text> ().text = "Best Score: " + PlayerPrefs.GetInt("BestScore").ToString();
+		bestDistanceText.GetComponent<Text> ().text = "Best Distant: " + PlayerPrefs.GetInt("BestScoreDistant").ToString();
 	}
 
 	public void resetStats(){
