@@ -67,7 +67,7 @@ public class EndTests
     }
 
     [Fact]
-    public void aReviveIsOfferedOnlyWithTheCoinsAndARevivLeft()
+    public void aReviveIsOfferedOnlyWithTheCoinsAndAReviveLeft()
     {
         foreach (var (coins, revives, offered) in new[] { (3, 2f, true), (2, 2f, false), (10, 0f, false) })
         {

@@ -187,14 +187,16 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             all.Clear();
-            set(null, null);
+            save();
         }
 
         static void set(string key, object value)
         {
-            if (key != null) all[key] = value;
-            File.WriteAllLines(file, all.Select(p => (p.Value is int ? "i\t" : "s\t") + p.Key + "\t" + p.Value));
+            all[key] = value;
+            save();
         }
+
+        static void save() => File.WriteAllLines(file, all.Select(p => (p.Value is int ? "i\t" : "s\t") + p.Key + "\t" + p.Value));
     }
 
     // Progress stops at 0.9 while activation is held; the scene loads at the start of the next frame
