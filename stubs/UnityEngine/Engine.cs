@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static List<(Object obj, float at)> destroys = new List<(Object, float)>();
         internal static bool loading;
         static int frameCount;
-        static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static Dictionary<(Type, string), (MethodInfo method, bool takesArg)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
 
         // The scene's active objects.
         internal static IEnumerable<GameObject> live() => objects.Where(o => o.live && o.activeInHierarchy);
@@ -27,8 +27,11 @@ namespace UnityEngine
         {
             var key = (mb.GetType(), message);
             if (!methods.TryGetValue(key, out var m))
-                methods[key] = m = mb.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            m?.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
+            {
+                var found = mb.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                methods[key] = m = (found, found != null && found.GetParameters().Length > 0);
+            }
+            m.method?.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, m.takesArg ? new[] { arg } : null, null);
         }
 
         internal static void wake(MonoBehaviour mb)
