@@ -26,7 +26,8 @@ public static class Program
             for (int i = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime); i > 0; i--) Engine.frame();
         else if (w[0] == "key") Input.press(Enum.Parse<KeyCode>(w[1], true));
         else if (w[0] == "click") click(w[1]);
-        else if (w[0] == "type") GameObject.Find(w[1]).GetComponent<InputField>().text = w.Length > 2 ? w[2] : "";
+        else if (w[0] == "type" && GameObject.Find(w[1])?.GetComponent<InputField>() is InputField field) field.text = w.Length > 2 ? w[2] : "";
+        else if (w[0] == "type") Console.Error.WriteLine("no field to type in: " + w[1]);
         else if (w[0] == "show") show();
         else if (w[0] != "") Console.Error.WriteLine("unknown command: " + line);
     }

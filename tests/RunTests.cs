@@ -119,7 +119,7 @@ public class RunTests
     [Fact]
     public void aAndDChangeLaneAndSpaceJumpsOnlyWhenGrounded()
     {
-        World.run();
+        World.run(length: 150);
         World.wait(1);
         World.key("d");
         World.wait(0.5f);
@@ -139,6 +139,13 @@ public class RunTests
         World.wait(1);
         Assert.Equal(0.35f, World.player.transform.position.y, 2);
         Assert.True(World.player.grounded);
+        // On flat track Space jumps at any frame, from one ground piece to the next.
+        for (int i = 0; i < 10; i++)
+        {
+            World.wait(1 + i * 0.02f);
+            World.key("space");
+            Assert.True(World.player.GetComponent<Rigidbody>().velocity.y > 1, "frame " + i);
+        }
     }
 
     [Fact]

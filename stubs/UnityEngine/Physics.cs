@@ -100,12 +100,15 @@ namespace UnityEngine
                 foreach (var b in cols)
                     if ((a.c.isTrigger || b.c.isTrigger) && a.body != b.body && overlap(a.box, b.box))
                         now.Add(a.c.id < b.c.id ? (a.c, b.c) : (b.c, a.c));
+            // Exits go first; a pair whose side is gone, disabled or hidden is dropped without one.
+            foreach (var p in touching.Where(p => !now.Contains(p) && here(p.Item1) && here(p.Item2)).ToList())
+                tell(p, "OnTriggerExit");
             foreach (var p in now)
                 tell(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
-            foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
-                tell(p, "OnTriggerExit");
             touching = now;
         }
+
+        static bool here(Collider c) => c && c.enabled && c.gameObject.activeInHierarchy;
 
         // Sent to every behaviour on each of the two objects, with the other's collider.
         static void tell((Collider a, Collider b) p, string message)
