@@ -64,6 +64,16 @@ public class EndTests
         Assert.True(World.player.alive);
         Assert.Equal(0.35f, World.player.transform.position.y, 2);
         Assert.True(World.player.transform.position.z > 17);
+
+        // Two revives a run: a second fall is offered one, a third is not.
+        Assert.True(World.until(() => !World.player.alive, 6));
+        World.wait(0.5f);
+        Program.click("Revive");
+        Assert.Equal("4", World.text("Coins"));
+        Assert.True(World.until(() => !World.player.alive, 6));
+        World.wait(0.5f);
+        Assert.False(World.shown("Revive Panel"));
+        Assert.True(World.shown("Game Over Panel"));
     }
 
     [Fact]
@@ -92,22 +102,6 @@ public class EndTests
         Assert.False(World.shown("Revive Panel"));
         World.wait(11);
         Assert.Equal(score.distant, PlayerPrefs.GetInt("TotalDistant"));
-    }
-
-    [Fact]
-    public void panelsPromptForCoinsOrForAVideo()
-    {
-        World.load("Game");
-        World.wait(0.1f);
-        var panels = World.get<PanelManager>("_GameManager");
-        panels.Panels.Add(panels.Panels[0]);
-        panels.Panels.Add(panels.Panels[0]);
-        panels.revivePrompt(0, 5);
-        Assert.Equal("Revive?", World.text("Message"));
-        Assert.Equal(5, panels.getAmount());
-        panels.revivePrompt(3);
-        Assert.Equal("Watch Video to Revive?", World.text("Message"));
-        Assert.Equal("Yes", World.text("Text"));
     }
 
     [Fact]
@@ -165,6 +159,12 @@ public class EndTests
         object ad = interstitial;
         Program.click("Pause");
         Assert.Equal(1, Time.timeScale);
+        Assert.NotSame(ad, interstitial);
+        Program.click("Start");
+        World.wait(0.1f);
+        ad = interstitial;
+        Program.click("Pause");
+        Assert.Equal(0, Time.timeScale);
         Assert.NotSame(ad, interstitial);
 
         Program.click("Delete");

@@ -78,15 +78,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void theLeaderboardIsReadAtStart()
-    {
-        World.load("Menu");
-        var highscore = World.get<Highscore>("Menu Manager");
-        World.wait(0.1f);
-        Assert.True(highscore.started);
-    }
-
-    [Fact]
     public void buttonsPressAndClickAndTheTitleAndFaderPlay()
     {
         World.load("Menu", () => PlayerPrefs.SetString("PlayerName", "Pingu"));

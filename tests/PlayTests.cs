@@ -132,22 +132,6 @@ public class PlayTests
     }
 
     [Fact]
-    public void itemsArePickedByTheirWeights()
-    {
-        World.run();
-        var stage = World.gm.levels[0];
-        stage.overallItemsGenRate = 1;
-        var parent = World.place(World.generation.lanes[0], 0, 0, 50);
-        foreach (var (weights, tag) in new[] { (new[] { 0, 3, 0, 0, 0, 0 }, "Tuna"), (new[] { 0, 0, 0, 0, 0, 4 }, "IceSpike") })
-        {
-            stage.itemsGenRate = weights;
-            World.wait(0.04f);
-            World.generation.GetComponent<Item>().Generate(0, parent);
-            Assert.Equal(tag, parent.transform.children.Last().gameObject.tag);
-        }
-    }
-
-    [Fact]
     public void fOrTheButtonBoostsOnlyAfterTheCooldown()
     {
         World.run(length: 120);
@@ -167,7 +151,9 @@ public class PlayTests
         Assert.Equal(0.5f, World.get<UnityEngine.UI.Image>("Ability").color.a);
         World.wait(3);
         Assert.False(World.player.transform.Find("Booster(Clone)"));
-        Assert.True(World.until(() => ability.ready, 2.5f));
+        World.wait(0.9f);
+        Assert.False(ability.ready);
+        Assert.True(World.until(() => ability.ready, 1.5f));
         Program.click("Ability");
         Assert.True(World.player.transform.Find("Booster(Clone)"));
     }

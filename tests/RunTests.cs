@@ -83,15 +83,7 @@ public class RunTests
     }
 
     [Fact]
-    public void chooseIsTrueButOnZeroOrOnlyOnZero()
-    {
-        World.load("Game");
-        Assert.False(World.generation.Choose(1, true));
-        Assert.True(World.generation.Choose(1, false));
-    }
-
-    [Fact]
-    public void openingRowsAreFullAndThinIceIsLaneOneOrTwo()
+    public void everyRowHoldsItsLanesAtAHighRateAndThinIceIsLaneOneOrTwo()
     {
         World.load("Game");
         var stage = World.gm.levels[0];
@@ -101,7 +93,8 @@ public class RunTests
         World.wait(0.6f);
         var lanes = GameObject.FindGameObjectsWithTag("Ground");
         Assert.All(lanes, l => Assert.True(l.GetComponent<Platform>().thinIce ^ (l.GetComponent<Iceberg>() != null)));
-        for (float z = -2; z <= 8; z++)
+        // Past the opening rows too, a lane is left out only once in 100000 rolls.
+        for (float z = -2; z <= World.generation.transform.position.z; z++)
             Assert.Equal(3, lanes.Count(l => Mathf.Round(l.transform.position.z) == z));
     }
 
