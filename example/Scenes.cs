@@ -183,7 +183,7 @@ internal static class Scenes
             box(l, new Vector3(0, -0.4f, 0), new Vector3(1, 1.2f, 1), true);
             l.GetComponent<Platform>().thinIce = type == 1;
             var d = l.GetComponent<Destroy>();
-            d.OffsetDestroy = d.sink = true;
+            d.OffsetDestroy = d.sink = d.TimeDestroy = true;
             d.TimeDestroyDuration = 6;
             if (type == 2) l.AddComponent<Iceberg>();
             return l;
@@ -194,7 +194,7 @@ internal static class Scenes
             o.tag = tag;
             box(o, center, size, true);
             o.GetComponent<Destroy>().TimeDestroyDuration = lifetime;
-            o.GetComponent<Destroy>().instant = true;
+            o.GetComponent<Destroy>().instant = o.GetComponent<Destroy>().TimeDestroy = true;
             return o;
         }
         var hit = prefab("Hit");
@@ -243,7 +243,7 @@ internal static class Scenes
         generation.items = new[] { "Fish", "Tuna", "Coin", "Gold", "Po_FillHole", "IceSpike" }.Select(item).ToArray();
         generation.enemies = enemy;
         var bird = prefab("Bird", typeof(Destroy));
-        bird.GetComponent<Destroy>().instant = true;
+        bird.GetComponent<Destroy>().instant = bird.GetComponent<Destroy>().TimeDestroy = true;
         bird.GetComponent<Destroy>().TimeDestroyDuration = 10;
         generation.skyObjects = new[] { bird };
         generation.skyObjectGenRate = 15;

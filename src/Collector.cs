@@ -103,12 +103,12 @@ public class Collector : MonoBehaviour
         if (collider.tag == "Obstacle")
         {
             // Loss grows with speed above 7: at speed 15 the loss is (15-7)/8*3 = 3, leaving 12.
-            float obsLossSpeed = (player.speed - 7.0f) / 8.0f * 3;
+            float obsLossSpeed = Mathf.Max(0, (player.speed - 7.0f) / 8.0f * 3);
             player.speed -= (obsLossSpeed);
 
-            // Energy loss uses the already reduced speed: at 12 it drains 5. Below 7 this is
-            // negative and adds energy.
-            float obsLossEnergy = (player.speed - 7.0f);
+            // Energy loss uses the already reduced speed: at 12 it drains 5. Below 7 nothing is
+            // lost.
+            float obsLossEnergy = Mathf.Max(0, player.speed - 7.0f);
             energy.drain(obsLossEnergy);
             soundfx.play(7);
             // The particle is parented to the obstacle and zeroed locally so it appears on it,

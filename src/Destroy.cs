@@ -41,12 +41,15 @@ public class Destroy : MonoBehaviour
         // spinning.
         rotation = Random.Range(-1, 1);
 
-        coroutine = StartCoroutine(DestroyObject());
+        if (TimeDestroy)
+        {
+            coroutine = StartCoroutine(DestroyObject());
+        }
     }
 
     /// <summary>
-    /// Repeats every TimeDestroyDuration; sinking or removal happens only while the player is
-    /// alive.
+    /// Runs only with TimeDestroy and repeats every TimeDestroyDuration; sinking or removal happens
+    /// only while the player is alive.
     /// </summary>
     IEnumerator DestroyObject()
     {

@@ -110,8 +110,8 @@ public class GameManager : MonoBehaviour {
         //stage level setting
         stage = 0;
         // The stage is the last threshold reached, so thresholds must rise. With {0,100,250}, a
-        // distance of 120 gives stage 1. The stage also indexes levels.
-        for (int i=0; i<stageInterval.Count; i++) {
+        // distance of 120 gives stage 1. The stage also indexes levels, so it stops at the last one.
+        for (int i=0; i<stageInterval.Count && i<levels.Count; i++) {
             if(score.distant >= stageInterval[i]) {
                 stage = i;
             }
@@ -255,11 +255,13 @@ public class GameManager : MonoBehaviour {
         generation.hazzardsGenRate = _level[_stage].hazardsGenRate;
         score.setLevel(_level[_stage].level);
         // tempNextLevel holds the stage expected next. Name, sound and animation fire only when
-        // that stage is reached, and the first call with 0 shows the opening stage. The next level
-        // and the next interval must both exist.
+        // that stage is reached, and the first call with 0 shows the opening stage. The last level
+        // has no next stage to show.
         if (_stage==tempNextLevel) {
             uiManager.setCurrent(_level[_stage].level, _level[_stage].name);
-            uiManager.setNext(_level[_stage+1].name, stageInterval[_stage+1]);
+            if (_stage+1 < _level.Count) {
+                uiManager.setNext(_level[_stage+1].name, stageInterval[_stage+1]);
+            }
             GameObject.Find("_StageNameHandle").GetComponent<Animator>().Play("LevelPop");
             soundfx.play(0, true);
         }

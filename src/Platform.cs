@@ -84,7 +84,7 @@ public class Platform : MonoBehaviour
       //Generate peacefully and Instantiate enemy
       for (int i = 0; i < generation.lanesMax; i++)
       {
-        // Each lane gets a platform with chance (rate-1)/rate; a missing lane may hold an enemy.
+        // Each lane gets a platform with chance (rate-1)/rate; the first missing lane may hold an enemy.
         if (generation.Choose(generation.lanesGenRate, true))
         {
           Spawn(i, transform.position.z);
@@ -100,10 +100,6 @@ public class Platform : MonoBehaviour
 
             enemyHolding++;
           }
-
-          // Resetting here lets every gap lane try an enemy, so the counter caps nothing across
-          // lanes.
-          enemyHolding = 1;
         }
       }
     }

@@ -23,12 +23,12 @@ public class ScreenFader : MonoBehaviour
 
     void FadeToClear() {
         // Lerp the colour of the texture between itself and transparent.
-        GetComponent<UnityEngine.UI.Image>().color = Color.Lerp(GetComponent<UnityEngine.UI.Image>().color, Color.clear, fadeSpeed * Time.fixedDeltaTime);
+        GetComponent<UnityEngine.UI.Image>().color = Color.Lerp(GetComponent<UnityEngine.UI.Image>().color, Color.clear, fadeSpeed * Time.deltaTime);
     }
 
     void FadeToBlack() {
         // Lerp the colour of the texture between itself and black.
-        GetComponent<UnityEngine.UI.Image>().color = Color.Lerp(GetComponent<UnityEngine.UI.Image>().color, Color.black, fadeSpeed * Time.fixedDeltaTime);
+        GetComponent<UnityEngine.UI.Image>().color = Color.Lerp(GetComponent<UnityEngine.UI.Image>().color, Color.black, fadeSpeed * Time.deltaTime);
     }
 
     void StartScene() {

@@ -31,13 +31,13 @@ public class SpecialFX : MonoBehaviour
 
     public void unBoost()
     {
-        // Only the last instance is destroyed; a Shooter call after Boost replaces that reference.
+        // instance holds the booster; Shooter keeps each shot in a local of its own.
         Destroy(instance);
     }
 
     public void Shooter()
     {
-        instance = Instantiate(shooter, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+        GameObject instance = Instantiate(shooter, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
         // Fired along the player's forward at 30 units per second.
         instance.GetComponent<Rigidbody>().velocity = transform.forward * 30;
         Debug.Log(instance.transform.position.z);

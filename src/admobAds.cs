@@ -15,6 +15,7 @@ public class admobAds : MonoBehaviour {
     public string IOSInterstitialID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
     private bool rewardBasedEventHandlersSet;
+    private bool rewarded;
     InterstitialAd interstitial;
     RewardBasedVideoAd rewardBasedVideo;
     AdRequest request;
@@ -40,6 +41,7 @@ public class admobAds : MonoBehaviour {
         gameManager = GetComponent<GameManager>();
         instance = this;
         RequestInterstitial();
+        RequestRewardBasedVideo();
 	}
 
     void OnEnable()
@@ -144,13 +146,18 @@ public class admobAds : MonoBehaviour {
 
     public void HandleOnAdRewarded(object sender, Reward args)
     {
+        rewarded = true;
         gameManager.revive();
     }
     /// <summary>
-    /// Closing the video always ends the game, whether or not a reward was granted first.
+    /// Closing the video ends the game unless a reward was granted first.
     /// </summary>
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
-        gameManager.gameOver();
+        if (!rewarded)
+        {
+            gameManager.gameOver();
+        }
+        rewarded = false;
     }
 }

@@ -42,6 +42,14 @@ public class EndTests
         Assert.True(World.shown("Alert Hazards"));
         Assert.Equal(0.5f, World.get<Light>("Sun").intensity, 2);
         Assert.True(RenderSettings.ambientSkyColor.g < 0.5f);
+
+        // The last level, and the distance past its end, keep the last stage.
+        score.addDistant(100000);
+        World.wait(0.02f);
+        Assert.Equal("Open Sea", World.text("Stage"));
+        score.addDistant(100000);
+        World.wait(0.02f);
+        Assert.Equal(5, World.gm.getStage());
     }
 
     [Fact]

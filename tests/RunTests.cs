@@ -63,7 +63,7 @@ public class RunTests
         var teleports = GameObject.FindGameObjectsWithTag("Teleport").Select(t => t.GetComponent<Teleport>()).ToList();
         Assert.Equal(33, teleports.Count(t => !t.end));
         Assert.All(teleports.Where(t => !t.end), t => Assert.Single(teleports, e => e.end && e.getID() == t.getID()));
-        Assert.Equal(3 * (rows - 11), World.count("Enemy"));
+        Assert.Equal(rows - 11, World.count("Enemy"));
         Assert.Equal(rows, World.count("Hazard"));
         Assert.Equal(1, World.count("Ocean"));
         Assert.True(World.get<Transform>("Bird(Clone)").position.z > 20);
@@ -103,9 +103,12 @@ public class RunTests
     {
         World.run();
         var lane = World.place(World.generation.lanes[0], 1, 0, 40);
-        lane.GetComponent<Destroy>().TimeDestroyDuration = 1;
+        var kept = World.place(World.generation.lanes[0], -1, 0, 40);
+        lane.GetComponent<Destroy>().TimeDestroyDuration = kept.GetComponent<Destroy>().TimeDestroyDuration = 1;
+        kept.GetComponent<Destroy>().TimeDestroy = false;
         World.wait(1.5f);
         Assert.True(lane.transform.position.y < 0);
+        Assert.Equal(0, kept.transform.position.y);
         Assert.True(World.until(() => lane == null, 4));
     }
 

@@ -134,6 +134,8 @@ namespace UnityEngine
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 
+        public static float Max(float a, float b) => a > b ? a : b;
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
 
         public static float Round(float f) => MathF.Round(f);
