@@ -25,7 +25,7 @@ public class Enemy : MonoBehaviour
 		if (condition == true)
 		{
 			//Instantiate
-			GameObject instance = Instantiate(generation.enemies, new Vector3(_lane, -0.4f, transform.position.z + generation.lanesWidth), Quaternion.identity);
+			Instantiate(generation.enemies, new Vector3(_lane, -0.4f, transform.position.z + generation.lanesWidth), Quaternion.identity);
 		}
 
 	}

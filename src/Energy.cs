@@ -69,8 +69,7 @@ public class Energy : MonoBehaviour
     void message(string _value)
     {
         messageAni.SetActive(true);
-        string var = _value;
-        messageAni.GetComponent<Text>().text = var;
+        messageAni.GetComponent<Text>().text = _value;
         messageAni.GetComponent<Animation>().Play("EnergyFull");
     }
 

@@ -56,7 +56,6 @@ public class Follower : MonoBehaviour
                 transform.position = new Vector3(GetComponent<Transform>().position.x, GetComponent<Transform>().position.y, player.GetComponent<Transform>().position.z + offsetZ);
             }
         }
-        Vector3 test = transform.position;
     }
 
     void FixedUpdate()

@@ -25,8 +25,8 @@ public class Init : MonoBehaviour {
     }
 
     public void setName() {
-        prefsmanager.setName(playerName.GetComponent<InputField>().text.ToString());
-        Debug.Log("player name: " + playerName.GetComponent<InputField>().text.ToString());
+        prefsmanager.setName(playerName.GetComponent<InputField>().text);
+        Debug.Log("player name: " + playerName.GetComponent<InputField>().text);
         GetComponent<PanelManager>().loadPanel(0);
         // Stats are refreshed after saving so the new name shows at once.
         setting.updateStats();

@@ -30,7 +30,7 @@ public class PrefsManager : MonoBehaviour
         //-------------------------------
         //Declare all preference value here.
         //-------------------------------
-        prefs.Add(new Prefs("PlayerName", playerName.ToString()));
+        prefs.Add(new Prefs("PlayerName", playerName));
         prefs.Add(new Prefs("Coins", coins.ToString()));
         prefs.Add(new Prefs("BestScore", bestScore.ToString()));
         prefs.Add(new Prefs("BestScoreDistant", bestScoreDistant.ToString()));

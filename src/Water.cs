@@ -22,7 +22,7 @@ public class Water : MonoBehaviour {
 		Vector3 pos = collider.transform.position;
 		// Places the splash at water height y = 0, turned 90 degrees about x. It is destroyed
 		// after 2 seconds.
-		GameObject fx = Instantiate(splash , new Vector3 (pos.x , 0, pos.z) , Quaternion.Euler(90, 0, 0)) as GameObject;
+		GameObject fx = Instantiate(splash , new Vector3 (pos.x , 0, pos.z) , Quaternion.Euler(90, 0, 0));
 		soundfx.play (8, false);
 		Destroy (fx, 2);
 	}
