@@ -49,17 +49,17 @@ public class Energy : MonoBehaviour
     public void instant(string _value, bool _isCollect = true)
     {
         GameObject instanceEnergy = Instantiate(energyAni, new Vector3(0, 0, 0), Quaternion.identity);
-        string var = string.Empty;
+        string text = string.Empty;
         if (_isCollect)
         {
-            var = "+" + _value;
+            text = "+" + _value;
         }
         else
         {
-            var = _value;
+            text = _value;
         }
 
-        instanceEnergy.GetComponent<Text>().text = var;
+        instanceEnergy.GetComponent<Text>().text = text;
 
         instanceEnergy.transform.SetParent(GameObject.Find("_Canvas UI Static").transform);
         instanceEnergy.GetComponent<Animation>().Play("EnergyFly");

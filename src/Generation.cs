@@ -198,30 +198,30 @@ internal class Generation : MonoBehaviour
 		int value = Random.Range(0, _rate);
 
 		//Condition (False)
-		bool A = false;
-		bool B = false;
+		bool ifOther = false;
+		bool ifZero = false;
 
 		// With _type true the result is true except on zero (chance (rate-1)/rate); with false it
 		// is true only on zero (chance 1/rate). Example: rate 4 gives 3/4 or 1/4.
 		if (_type == true)
 		{
-			A = true;
-			B = false;
+			ifOther = true;
+			ifZero = false;
 		}
 		else if (_type == false)
 		{
-			A = false;
-			B = true;
+			ifOther = false;
+			ifZero = true;
 		}
 
-		bool C = A;
+		bool condition = ifOther;
 
 		if(value == 0)
 		{
-			C = B;
+			condition = ifZero;
 		}
 
-		return C;
+		return condition;
 	}
 
 }

@@ -32,9 +32,9 @@ public class Hazard : MonoBehaviour
 		{
 			int id = 0;
 			
-			GameObject OK = Instantiate(generation.hazzards[id], new Vector3(lanesCoord[value], generation.hazzards[id].transform.position.y, playerNewPosZ), Quaternion.Euler(0, Random.Range(0, 360), 0));
+			GameObject strike = Instantiate(generation.hazzards[id], new Vector3(lanesCoord[value], generation.hazzards[id].transform.position.y, playerNewPosZ), Quaternion.Euler(0, Random.Range(0, 360), 0));
 
-			GameObject flash = Instantiate(generation.hazzards[1], new Vector3(OK.transform.position.x, 10, OK.transform.position.z), Quaternion.identity);
+			GameObject flash = Instantiate(generation.hazzards[1], new Vector3(strike.transform.position.x, 10, strike.transform.position.z), Quaternion.identity);
 
 			Destroy(flash, 1f);
 
@@ -43,7 +43,7 @@ public class Hazard : MonoBehaviour
 
 			soundfx.play(0, true);
 
-			Destroy(OK.gameObject, 0.3f);
+			Destroy(strike.gameObject, 0.3f);
 		}
 	}
 }

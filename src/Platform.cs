@@ -194,8 +194,8 @@ public class Platform : MonoBehaviour
 			{
 				// Uses obstacles[3] directly, so that array needs at least four entries when
 				// moving is on.
-				GameObject instan = obstacle.instantiate(generation.obstacles[3], 0, 0, false, 1);
-				instan.GetComponent<Obstacle>().movingX = Random.Range(1, 3);
+				GameObject movingObstacle = obstacle.instantiate(generation.obstacles[3], 0, 0, false, 1);
+				movingObstacle.GetComponent<Obstacle>().movingX = Random.Range(1, 3);
 			}
 		}
 

@@ -16,14 +16,14 @@ public class SettingManager : MonoBehaviour {
 
 		// Quality 0 hides the player and cloud shadows, and 1 shows them. Any other value leaves
 		// them as they are in the scene.
-		int setQuality = prefsManager.getQuality();
-		Debug.Log (setQuality);
+		int quality = prefsManager.getQuality();
+		Debug.Log (quality);
 
-		if (setQuality == 0){
+		if (quality == 0){
 			playerShadow.SetActive (false);
             cloudShadow.SetActive(false);
 		}
-		else if (setQuality == 1){
+		else if (quality == 1){
 			playerShadow.SetActive (true);
             cloudShadow.SetActive(true);
 		}

@@ -20,8 +20,8 @@ public class Teleport : MonoBehaviour {
 	public void Generate(int _lanesMax , int _teleportID = 0 , GameObject _instance = null){
 
 		// Generate From
-		bool tg = GetComponent<Generation>().Choose (generation.teleportGenRate, false);
-		if (tg) {
+		bool condition = GetComponent<Generation>().Choose (generation.teleportGenRate, false);
+		if (condition) {
 			// The integer Random.Range excludes its max, so the exit lies 5 to teleportOffsetMax-1
 			// units further along z.
 			int _offsetDisatance = Random.Range (5, generation.teleportOffsetMax);

@@ -154,14 +154,14 @@ public class UIManager : MonoBehaviour
         float nrg = player.GetComponent<Player>().energyValue;
         float maxWidth = bar.rect.width;
         float end = nrg / 100 * maxWidth;
-        Vector2 v = bar.anchoredPosition;
-        v.x = Mathf.MoveTowards(v.x, end, 5f);
-        bar.anchoredPosition = v;
+        Vector2 barPos = bar.anchoredPosition;
+        barPos.x = Mathf.MoveTowards(barPos.x, end, 5f);
+        bar.anchoredPosition = barPos;
 
         // bar2 starts from the first bar's new x rather than its own, so it leads by up to 100
         // units. Moving from 0 toward 200, bar goes to 5 and bar2 to 105.
-        Vector2 vv = bar2.anchoredPosition;
-        vv.x = Mathf.MoveTowards(v.x, end, 100f);
-        bar2.anchoredPosition = vv;
+        Vector2 bar2Pos = bar2.anchoredPosition;
+        bar2Pos.x = Mathf.MoveTowards(barPos.x, end, 100f);
+        bar2.anchoredPosition = bar2Pos;
     }
 }
