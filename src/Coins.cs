@@ -37,7 +37,7 @@ public class Coins : MonoBehaviour
         player.gameManager.GetComponent<UIManager>().setCoin(coins);
         GameObject.Find("_CoinHandle").GetComponent<Animation>().Play("AttentionIn");
 
-        GameObject instanceCoin = Instantiate(coinAni, new Vector3(0, 0, 0), Quaternion.identity);
+        GameObject instanceCoin = Instantiate(coinAni, Vector3.zero, Quaternion.identity);
         instanceCoin.transform.SetParent(GameObject.Find("_Canvas UI Static").transform);
         instanceCoin.GetComponent<Animation>().Play("CoinFly");
         Destroy(instanceCoin, 1.0f);

@@ -113,9 +113,9 @@ public class Collector : MonoBehaviour
             soundfx.play(7);
             // The particle is parented to the obstacle and zeroed locally so it appears on it,
             // then removed after one second.
-            GameObject hitobject = Instantiate(collider.GetComponent<Destroy>().hitParticle, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.Euler(90, 0, 0));
+            GameObject hitobject = Instantiate(collider.GetComponent<Destroy>().hitParticle, Vector3.zero, Quaternion.Euler(90, 0, 0));
             hitobject.transform.parent = collider.gameObject.transform;
-            hitobject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+            hitobject.transform.localPosition = Vector3.zero;
             Destroy(hitobject, 1.0f);
         }
     }

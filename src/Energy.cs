@@ -48,7 +48,7 @@ public class Energy : MonoBehaviour
     /// </summary>
     public void instant(string _value, bool _isCollect = true)
     {
-        GameObject instanceEnergy = Instantiate(energyAni, new Vector3(0, 0, 0), Quaternion.identity);
+        GameObject instanceEnergy = Instantiate(energyAni, Vector3.zero, Quaternion.identity);
         string text = string.Empty;
         if (_isCollect)
         {

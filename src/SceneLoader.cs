@@ -37,10 +37,10 @@ public class SceneLoader : MonoBehaviour
      public IEnumerator LoadScene(string scene) {
         // The prefab must have "Loading Mask/Bar" and "_loadingPerc" children. It is parented
         // under this object and raised 20 units.
-        GameObject loadingInstance = Instantiate(loadingUI, new Vector2(0,0), Quaternion.identity);
+        GameObject loadingInstance = Instantiate(loadingUI, Vector2.zero, Quaternion.identity);
         loadingInstance.transform.SetParent(transform);
         loadingInstance.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 20f);
-        loadingInstance.transform.localScale = new Vector3(1,1,1);
+        loadingInstance.transform.localScale = Vector3.one;
         loadingMask = loadingInstance.transform.Find("Loading Mask").Find("Bar").GetComponent<RectTransform>();
         loadingMask.transform.SetParent(loadingInstance.transform.Find("Loading Mask"));
         loadingPerc = loadingInstance.transform.Find("_loadingPerc").GetComponent<Text>();
